@@ -20,12 +20,11 @@ public partial class UserInfo_FrmViewClientSentItems : FT.BasePage
         try
         {
             this.strPageTitle = "Sent Mails";
-            string strCultureName = ResourceManager.GetCultureSpecificNames("Sent Mails");
-            this.strPageTitle = strCultureName;
+            this.strPageTitle = ResourceManager.GetCultureSpecificNames("Sent Mails");
             if (Request.QueryString["Count"] != "" && (Request.QueryString["Count"] != null))
             {
                 lblCount.Visible = true;
-                lblCount.Text = HttpUtility.HtmlEncode(Convert.ToString(Request.QueryString["Count"]));
+                lblCount.Text = HttpUtility.HtmlEncode(Request.QueryString["Count"]);
             }
             if (!IsPostBack)
             {
@@ -76,7 +75,7 @@ public partial class UserInfo_FrmViewClientSentItems : FT.BasePage
         {
             if (ddlSubjectFilter.SelectedIndex != 0)
             {
-                string subjectCategoryId = ddlSubjectFilter.SelectedValue.ToString();
+                string subjectCategoryId = ddlSubjectFilter.SelectedValue;
                 GetSentItemsDetails(null, null, subjectCategoryId);
                 hdFilterId.Value = "Subject";
             }
@@ -181,8 +180,7 @@ public partial class UserInfo_FrmViewClientSentItems : FT.BasePage
                     //To check the Header Text
                     if (e.Row.Cells[intIndex].Text == "To")
                     {
-                        string cultureStr = ResourceManager.GetCultureSpecificNames(e.Row.Cells[intIndex].Text);
-                        e.Row.Cells[intIndex].Text = cultureStr;
+                        e.Row.Cells[intIndex].Text = ResourceManager.GetCultureSpecificNames(e.Row.Cells[intIndex].Text);
                     }
 
                 }
@@ -274,13 +272,12 @@ public partial class UserInfo_FrmViewClientSentItems : FT.BasePage
             grdViewSentMail.PageIndex = e.NewPageIndex;
             if (hdFilterId.Value == "Subject")
             {
-                GetSentItemsDetails("", "", ddlSubjectFilter.SelectedValue.ToString());
+                GetSentItemsDetails("", "", ddlSubjectFilter.SelectedValue);
             }
             else if (hdFilterId.Value == "Date")
             {
-                string strFromDate = null, strToDate = null;
-                strFromDate = CommonMethods.ConvertToNormalDate(txtFromDate.Text);
-                strToDate = CommonMethods.ConvertToNormalDate(txtToDate.Text);
+                string strFromDate = CommonMethods.ConvertToNormalDate(txtFromDate.Text);
+                string strToDate = CommonMethods.ConvertToNormalDate(txtToDate.Text);
                 GetSentItemsDetails(strFromDate, strToDate, "");
             }
 
