@@ -198,8 +198,8 @@ public partial class UserInfo_FrmViewClientSentItems : FT.BasePage
         {
 
             int index = Convert.ToInt32(e.CommandArgument);
-            DataKey nID = grdViewSentMail.DataKeys[index];
-            int id = Convert.ToInt32(nID["nID"]);
+            DataKey objDataKey = grdViewSentMail.DataKeys[index];
+            int id = Convert.ToInt32(objDataKey["nID"]);
             if (e.CommandName == "View")
             {
 
